@@ -187,9 +187,9 @@ public class JoyEvent : MonoBehaviour {
     void InstGold(int value)
     {
         print("InstGold");
-        // Range excludes 4, so only goldsarr[0..3] are used; the fifth slot is never picked.
-        int randGoldDisantce = Random.Range(0, 4);
-        int randomGold = Random.Range(0, 4);
+        // Range excludes its upper bound, so every one of the five rows can be picked.
+        int randGoldDisantce = Random.Range(0, goldsarr.Length);
+        int randomGold = Random.Range(0, goldsarr.Length);
         if (value == 1)
         {
             Instantiate(m_joyevent.goldsarr[randGoldDisantce], new Vector3(0, 0.8f, 1150), Quaternion.identity);

@@ -89,6 +89,8 @@ public class UIHUD : MonoBehaviour
 
 		if(GameState.m_currentState == GameState._currentState.GameStart){
 			refreshSpeedLabel();
+			JoyEvent.m_joyevent.GetMagnet(15.0f, JoyEvent.isadd);
+			JoyEvent.m_joyevent.SheildEvent(15.0f, JoyEvent.UseSheild);
 			refreshMagnet();
 			refreshShield();
 			// Points per fixed step grow with speed and multiplier: velocity 50 at x2 gives
@@ -342,6 +344,7 @@ public class UIHUD : MonoBehaviour
 	
         if (Gameinfo.m_gameinfo.LoadIsTutorialOver() == 0)
         {
+            StartCoroutine(showTutorial());
         }
 
     }
