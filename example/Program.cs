@@ -57,7 +57,7 @@ public static class Program {
 		if (label != null) text += ", label \"" + label.text + "\"";
 		if (sprite != null) text += ", sprite \"" + sprite.spriteName + "\"";
 		if (bar != null) text += ", bar " + bar.value.ToString ("F2", CultureInfo.InvariantCulture);
-		text += ", position " + go.transform.position;
+		text += ", position " + go.transform.position + ", rotation " + go.transform.eulerAngles;
 		if (body != null) text += ", velocity " + body.velocity;
 		return text;
 	}

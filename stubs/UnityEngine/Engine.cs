@@ -194,11 +194,20 @@ namespace UnityEngine {
 				methods[key] = m;
 			}
 			if (m == null) return false;
-			Invoke (m, c, m.GetParameters ().Length == 0 ? null : new object[] { value });
+			try {
+				Invoke (m, c, m.GetParameters ().Length == 0 ? null : new object[] { value });
+			} catch (Exception e) {
+				LogException (e);
+			}
 			return true;
 		}
 
-		// Runs a method found by reflection; an exception that the script throws is not swallowed.
+		// As Unity does, a script's exception is logged and the game goes on.
+		static void LogException (Exception e) {
+			Application.Log (e.GetType ().Name + ": " + e.Message);
+		}
+
+		// Runs a method found by reflection; an exception that it throws reaches the caller.
 		internal static object Invoke (MethodInfo m, object target, object[] args) {
 			try {
 				return m.Invoke (target, args);
@@ -214,7 +223,14 @@ namespace UnityEngine {
 
 		static void Step (Routine r) {
 			r.frame = frameCount;
-			if (!r.body.MoveNext ()) {
+			bool more;
+			try {
+				more = r.body.MoveNext ();
+			} catch (Exception e) {
+				LogException (e);
+				more = false;
+			}
+			if (!more) {
 				routines.Remove (r);
 				return;
 			}
