@@ -20,6 +20,8 @@ public abstract class GameTest : IDisposable {
 	public void Dispose () {
 		Console.SetOut (console);
 		CmBillingAndroid.paid = com.Motorcycle.selledor.ADManager.paid = false;
+		// The engine logs a script's exception and goes on, as Unity does; no job may throw one.
+		Assert.DoesNotContain (Lines, line => line.Contains ("Exception: "));
 	}
 
 	protected static void Start (string versionUrl) {
