@@ -509,7 +509,8 @@ public class CarControl : MonoBehaviour
 					isacc = true;
 				} 
 				
-			}else if (Physics.Raycast(_Car.position + _Car.transform.TransformDirection (Vector3.up * 1.0f), Vector3.left, out hit, 2.5f)) {
+			}
+			if (Physics.Raycast(_Car.position + _Car.transform.TransformDirection (Vector3.up * 1.0f), Vector3.left, out hit, 2.5f)) {
 				
 				
 				if (hit.collider.tag == "AI") {

@@ -37,13 +37,14 @@ public class ImpactEvent : MonoBehaviour {
 		{		
 			print ("Addforce");
 			ImpactEvent.isppp = true;
+			// Cleared before the first yield, so that the next physics steps start no second launch.
+			UIEvent.m_UIevent._TargetCar.GetComponent<ImpactEvent>().Isimpact = false;
 			if(isbig)
 			{
 				UIEvent.m_UIevent._TargetCar.rigidbody.velocity = Vector3.zero;
 				UIEvent.m_UIevent._TargetCar.rigidbody.useGravity = true;
 				UIEvent.m_UIevent._TargetCar.rigidbody.AddForceAtPosition(Vector3.up*5 ,UIEvent.m_UIevent._TargetCar.position + UIEvent.m_UIevent._TargetCar.TransformDirection(Vector3.forward*-3),ForceMode.VelocityChange);
 				yield return null;
-				UIEvent.m_UIevent._TargetCar.GetComponent<ImpactEvent>().Isimpact = false;
 			}
 			else
 			{
@@ -52,9 +53,10 @@ public class ImpactEvent : MonoBehaviour {
 				UIEvent.m_UIevent._TargetCar.rigidbody.AddForceAtPosition(Vector3.up*20 ,UIEvent.m_UIevent._TargetCar.position + UIEvent.m_UIevent._TargetCar.TransformDirection(Vector3.forward*-3),ForceMode.VelocityChange);
 				yield return null;
 				UIEvent.m_UIevent._TargetCar.rigidbody.AddForce(Vector3.up*-8+Vector3.forward*5,ForceMode.VelocityChange);
-				UIEvent.m_UIevent._TargetCar.GetComponent<ImpactEvent>().Isimpact = false;
 			}
 			yield return new WaitForSeconds(2);
+			// A restart or a revive clears isppp: this crash is then over and leaves the new run alone.
+			if(!ImpactEvent.isppp) yield break;
 		
 			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarLife >0)
 			{
@@ -88,6 +90,7 @@ public class ImpactEvent : MonoBehaviour {
 			}
 			else{
 				yield return new WaitForSeconds(1);
+				if(!ImpactEvent.isppp) yield break;
 				UIEvent.m_UIevent._TargetCar.GetComponent<UnityEngine.Rigidbody>().isKinematic = true;
 				UIEvent.m_UIevent._TargetCar.GetComponent<UnityEngine.Rigidbody>().useGravity = false;
 				UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarVelocity =0;

@@ -32,7 +32,7 @@ public class httptest : MonoBehaviour {
 		while (!mywww.isDone) {
 			yield return mywww;
 		}
-		if(mywww.error!=null)
+		if(mywww.error!=null || mywww.text.Split('"','"').Length <= 19)
 		{
 			Debug.Log("error");
 		}
@@ -55,6 +55,8 @@ public class httptest : MonoBehaviour {
 
 	public void SwitchVesion()
 	{
-		Application.OpenURL (mystring [19]);
+		if (mystring != null) {
+			Application.OpenURL (mystring [19]);
+		}
 	}
 }

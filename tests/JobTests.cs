@@ -53,6 +53,7 @@ public class JobTests : GameTest {
 		Engine.Frames (9);
 		Assert.True (Shown (Hud + "/Sprite_RedAlert"));
 		Crash ();
+		Assert.Single (Lines, line => line == "Addforce");
 		Assert.Equal (2, Car._CarLife);
 		Assert.False (Shown (Hud + "/Sprite_Life/Sprite_Heart3"));
 		float crashZ = Car.GetComponent<ImpactEvent> ()._impactpos.z;
@@ -84,6 +85,16 @@ public class JobTests : GameTest {
 		Assert.False (Shown ("UI Root/Panel_GameOver"));
 		Assert.Equal ("game_6_3", Find (Hud + "/Sprite_TimeCounter").GetComponent<UISprite> ().spriteName);
 		Assert.Equal (10, Car.transform.position.z);
+		// The crash that ended the last run leaves the new one alone, whenever the restart comes.
+		Seconds (4);
+		Assert.Equal (3, GameObject.FindGameObjectsWithTag ("AI").Length);
+		Car._CarLife = 1;
+		Crash ();
+		Seconds (2.5f);
+		Tap ("UI Root", "Button_Restart");
+		Seconds (4);
+		Assert.False (Car.rigidbody.isKinematic);
+		Assert.True (Car._IsControllable);
 	}
 
 	[Fact]
