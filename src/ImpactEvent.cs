@@ -11,7 +11,7 @@ public class ImpactEvent : MonoBehaviour {
 	private AnimatorStateInfo stateinfo;
 	public bool isbig;
 	private static int randomIndex;
-	public static bool isppp;
+	public static bool isCrashing;
 	public static ImpactEvent m_impactevent =null;
 	void Awake()
 	{
@@ -31,12 +31,12 @@ public class ImpactEvent : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator Addforce(bool isis)
+	IEnumerator Addforce(bool isImpact)
 	{
-		if(isis)
+		if(isImpact)
 		{		
 			print ("Addforce");
-			ImpactEvent.isppp = true;
+			ImpactEvent.isCrashing = true;
 			// Cleared before the first yield, so that the next physics steps start no second launch.
 			UIEvent.m_UIevent._TargetCar.GetComponent<ImpactEvent>().Isimpact = false;
 			if(isbig)
@@ -55,8 +55,8 @@ public class ImpactEvent : MonoBehaviour {
 				UIEvent.m_UIevent._TargetCar.rigidbody.AddForce(Vector3.up*-8+Vector3.forward*5,ForceMode.VelocityChange);
 			}
 			yield return new WaitForSeconds(2);
-			// A restart or a revive clears isppp: this crash is then over and leaves the new run alone.
-			if(!ImpactEvent.isppp) yield break;
+			// A restart or a revive clears isCrashing: this crash is then over and leaves the new run alone.
+			if(!ImpactEvent.isCrashing) yield break;
 		
 			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarLife >0)
 			{
@@ -86,11 +86,11 @@ public class ImpactEvent : MonoBehaviour {
 				yield return new WaitForSeconds(1.1f);
 				UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._IsControllable = true;
 				
-				ImpactEvent.isppp = false;
+				ImpactEvent.isCrashing = false;
 			}
 			else{
 				yield return new WaitForSeconds(1);
-				if(!ImpactEvent.isppp) yield break;
+				if(!ImpactEvent.isCrashing) yield break;
 				UIEvent.m_UIevent._TargetCar.GetComponent<UnityEngine.Rigidbody>().isKinematic = true;
 				UIEvent.m_UIevent._TargetCar.GetComponent<UnityEngine.Rigidbody>().useGravity = false;
 				UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarVelocity =0;

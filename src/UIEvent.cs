@@ -33,7 +33,7 @@ public class UIEvent : MonoBehaviour {
 			_TargetCar.GetComponent<CarControl> ().resetCarForRevive ();
 			_TargetCar.rigidbody.isKinematic = false;
 			_TargetCar.GetComponent<CarControl> ()._IsControllable = true;
-			ImpactEvent.isppp = false;
+			ImpactEvent.isCrashing = false;
 			UIHUD._UIHUD.refreshLifeIcon ();
 			GameState.m_currentState = GameState._currentState.GameStart;
 			break;

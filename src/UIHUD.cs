@@ -192,7 +192,7 @@ public class UIHUD : MonoBehaviour
         // through to the purchase prompt.
         if (Gameinfo.m_gameinfo.Load_joynum(0) > 0 && _TimeCounterNum == -1)
         {
-            if (UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z > -0.2f && !ImpactEvent.isppp)
+            if (UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z > -0.2f && !ImpactEvent.isCrashing)
             {
                 UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>().isLight = true;
                 SwitchAchevement.achevement(2);
@@ -214,7 +214,7 @@ public class UIHUD : MonoBehaviour
         print("Button_Shield");
         if (Gameinfo.m_gameinfo.Load_joynum(1) > 0 && !JoyEvent.UseSheild && _TimeCounterNum == -1)
         {
-            if (UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z > -0.2f && !ImpactEvent.isppp)
+            if (UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z > -0.2f && !ImpactEvent.isCrashing)
             {
                 SwitchAchevement.achevement(2);
                 SwitchAchevement.achevement(3);

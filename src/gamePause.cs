@@ -24,7 +24,7 @@ namespace ASGame {
 			car.rigidbody.useGravity = false;
 			car.GetComponent<CarControl> ()._IsControllable = true;
 			car.GetComponent<ImpactEvent> ().resetDate ();
-			ImpactEvent.isppp = false;
+			ImpactEvent.isCrashing = false;
 
 			JoyEvent.m_joyevent.Reset ();
 			UIHUD._UIHUD.resetHUD ();
