@@ -133,9 +133,9 @@ public class ImpactEvent : MonoBehaviour {
 			UIEvent.m_UIevent._TargetCar.GetComponent<ImpactEvent>().Isimpact = true;
 		}
 	}
-	public void resetDate()
+	public void resetData()
 	{
-		print("resetDate");
+		print("resetData");
 		_impactpos =Vector3.zero;
 	}
 	void Animationevent()

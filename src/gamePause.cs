@@ -23,7 +23,7 @@ namespace ASGame {
 			car.rigidbody.isKinematic = false;
 			car.rigidbody.useGravity = false;
 			car.GetComponent<CarControl> ()._IsControllable = true;
-			car.GetComponent<ImpactEvent> ().resetDate ();
+			car.GetComponent<ImpactEvent> ().resetData ();
 			ImpactEvent.isCrashing = false;
 
 			JoyEvent.m_joyevent.Reset ();
