@@ -7,7 +7,7 @@ using UnityEngine;
 public class JoyEvent : MonoBehaviour {
     private static Transform mytransform;
 
-    public static bool isadd=false;
+    public static bool UseMagnet=false;
     public static bool UseSheild=false;
     public static bool UseFogLight = false;
 
@@ -27,7 +27,7 @@ public class JoyEvent : MonoBehaviour {
     public float timeforMagnet = 0f;
     /// <summary>
     /// Call once per frame while active; each call adds one frame's deltaTime. It does no work when
-    /// the time runs out, and isadd is cleared only by resetMagnet or Reset.
+    /// the time runs out, and UseMagnet is cleared only by resetMagnet or Reset.
     /// </summary>
     public  void GetMagnet(float Duration,bool isStart) { 
         if(isStart)
@@ -42,7 +42,7 @@ public class JoyEvent : MonoBehaviour {
     public void resetMagnet()
     {
 		print ("resetMagnet");
-		isadd = false;
+		UseMagnet = false;
 		timeforMagnet = 0;
 		print ("磁铁方法结束");
     }
@@ -133,7 +133,7 @@ public class JoyEvent : MonoBehaviour {
     public void  Reset()
     {
         print("Reset");
-        isadd = false;
+        UseMagnet = false;
         UseFogLight = false;
         UseSheild = false;
         timeforfoglight = 0;

@@ -89,7 +89,7 @@ public class UIHUD : MonoBehaviour
 
 		if(GameState.m_currentState == GameState._currentState.GameStart){
 			refreshSpeedLabel();
-			JoyEvent.m_joyevent.GetMagnet(15.0f, JoyEvent.isadd);
+			JoyEvent.m_joyevent.GetMagnet(15.0f, JoyEvent.UseMagnet);
 			JoyEvent.m_joyevent.SheildEvent(15.0f, JoyEvent.UseSheild);
 			refreshMagnet();
 			refreshShield();
@@ -501,7 +501,7 @@ public class UIHUD : MonoBehaviour
         // Unlike fog light and shield, this does not wait for the countdown or check car state.
         if (Gameinfo.m_gameinfo.Load_joynum(3) > 0)
         {
-            JoyEvent.isadd = true;
+            JoyEvent.UseMagnet = true;
             _UIHUD.showMagnet();
             SwitchAchevement.achevement(8);
             if (Gameinfo.m_gameinfo.Load_SwitchSound() == 0)

@@ -138,7 +138,7 @@ public class JobTests : GameTest {
 		Seconds (7.6f);
 		Assert.False (Shown ("Car/Model/Shield"));
 		Assert.False (Shown (magnet));
-		Assert.False (JoyEvent.UseSheild || JoyEvent.isadd);
+		Assert.False (JoyEvent.UseSheild || JoyEvent.UseMagnet);
 	}
 
 	[Fact]
@@ -151,7 +151,7 @@ public class JobTests : GameTest {
 		Tap (Hud, "Button_UseMagnet");
 		Assert.Equal ("GetMagnetFail", Global.Instance.strReceivePayInformation);
 		Engine.Frames (2);
-		Assert.False (Shown ("Car/Model/Lamp") || Shown ("Car/Model/Shield") || JoyEvent.isadd);
+		Assert.False (Shown ("Car/Model/Lamp") || Shown ("Car/Model/Shield") || JoyEvent.UseMagnet);
 	}
 
 	[Fact]
