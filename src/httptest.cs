@@ -43,7 +43,7 @@ public class httptest : MonoBehaviour {
 		}
 	}
 
-	IEnumerator DownDATe()
+	IEnumerator DownloadUpdate()
 	{
 		WWW newwww=new WWW(mystring[19]);
 		
