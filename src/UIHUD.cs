@@ -65,8 +65,8 @@ public class UIHUD : MonoBehaviour
 		}
         // GameObject.Find only returns active objects, so the magnet label must be active when the
         // HUD wakes.
-        UILabel intemtname = GameObject.Find("Label_ItemMagnet").GetComponent <UILabel>();
-        intemtname.text = Gameinfo.m_gameinfo.Load_joynum(3).ToString();
+        UILabel magnetLabel = GameObject.Find("Label_ItemMagnet").GetComponent <UILabel>();
+        magnetLabel.text = Gameinfo.m_gameinfo.Load_joynum(3).ToString();
     }
 
 	void Start () {
@@ -277,7 +277,7 @@ public class UIHUD : MonoBehaviour
 			float temp = Mathf.Clamp(_Car._CarVelocity - _Car._CurMinSpeed, 0, _Car._CarVelocity - _Car._CurMinSpeed);
 			// Fraction of the speed range above the minimum; with velocity 130, minimum 100 and
 			// delta 50 it is 0.6, which gives x2 below.
-			_ProgressSpeed.value = temp/(float)_Car._SpeedDelta;
+			_ProgressSpeed.value = temp/_Car._SpeedDelta;
 			// These bands are repeated as colour bands in refreshMultiplier; change both together.
 			if(_ProgressSpeed.value <= 0.4){
 				_MultiplierNum = 1;
@@ -509,8 +509,8 @@ public class UIHUD : MonoBehaviour
                 soundControl.getInstance().playMagnetProps();
             }
             Gameinfo.m_gameinfo.Save_UseJoy(3);
-            UILabel intemtname = GameObject.Find("Label_ItemMagnet").GetComponent<UILabel>();
-            intemtname.text = Gameinfo.m_gameinfo.Load_joynum(3).ToString();
+            UILabel magnetLabel = GameObject.Find("Label_ItemMagnet").GetComponent<UILabel>();
+            magnetLabel.text = Gameinfo.m_gameinfo.Load_joynum(3).ToString();
         }
         else {
             print("你需要购买磁铁");
@@ -577,35 +577,35 @@ public class UIHUD : MonoBehaviour
         // Only horizontal anchors are copied from the marker sprites, so vertical placement stays
         // as set on each button.
         UISprite itemlight = transform.Find("Panel_Item/Button_ItemLight").GetComponent <UISprite>();
-        UISprite itemshieid = transform.Find("Panel_Item/Button_ItemShield").GetComponent <UISprite>();
+        UISprite itemshield = transform.Find("Panel_Item/Button_ItemShield").GetComponent <UISprite>();
         UISprite Button_Pause = transform.Find("Panel_Item/Button_Pause").GetComponent<UISprite>();
 
-        UISprite poweroff1 = transform.Find("Panel_Item/Button_ItemLightPos1").GetComponent <UISprite>();
+        UISprite light1 = transform.Find("Panel_Item/Button_ItemLightPos1").GetComponent <UISprite>();
         UISprite shield1 = transform.Find("Panel_Item/Button_ItemShieldPos1").GetComponent <UISprite>();
         UISprite pause1 = transform.Find("Panel_Item/Button_PausePos1").GetComponent<UISprite>();
 
-        UISprite poweroff2 = transform.Find("Panel_Item/Button_ItemLightPos2").GetComponent <UISprite>();
+        UISprite light2 = transform.Find("Panel_Item/Button_ItemLightPos2").GetComponent <UISprite>();
         UISprite shield2 = transform.Find("Panel_Item/Button_ItemShieldPos2").GetComponent <UISprite>();
         UISprite pause2 = transform.Find("Panel_Item/Button_PausePos2").GetComponent<UISprite>();
         if (Gameinfo.m_gameinfo.Load_LefthandOrRightHand() == 0)//左手操作
         {
 
-            itemlight.leftAnchor = poweroff1.leftAnchor;
-            itemlight.rightAnchor = poweroff1.rightAnchor;
+            itemlight.leftAnchor = light1.leftAnchor;
+            itemlight.rightAnchor = light1.rightAnchor;
 
-            itemshieid.leftAnchor = shield1.leftAnchor;
-            itemshieid.rightAnchor = shield1.rightAnchor;
+            itemshield.leftAnchor = shield1.leftAnchor;
+            itemshield.rightAnchor = shield1.rightAnchor;
 
             Button_Pause.leftAnchor = pause1.leftAnchor;
             Button_Pause.rightAnchor = pause1.rightAnchor;
 
         }
         else {
-            itemlight.leftAnchor = poweroff2.leftAnchor;
-            itemlight.rightAnchor = poweroff2.rightAnchor;
+            itemlight.leftAnchor = light2.leftAnchor;
+            itemlight.rightAnchor = light2.rightAnchor;
 
-            itemshieid.leftAnchor = shield2.leftAnchor;
-            itemshieid.rightAnchor = shield2.rightAnchor;
+            itemshield.leftAnchor = shield2.leftAnchor;
+            itemshield.rightAnchor = shield2.rightAnchor;
 
             Button_Pause.leftAnchor = pause2.leftAnchor;
             Button_Pause.rightAnchor = pause2.rightAnchor;
