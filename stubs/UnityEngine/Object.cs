@@ -24,10 +24,6 @@ namespace UnityEngine {
 			Engine.Remove (go);
 		}
 
-		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
-			return (T)Instantiate ((Object)original, position, rotation);
-		}
-
 		// Copies the object with its children and components; references between parts of the
 		// original are pointed at the copy's own parts.
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
